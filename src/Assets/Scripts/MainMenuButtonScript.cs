@@ -252,7 +252,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 			case 16:
 				if(MainMenuButtonScript.maxStory < id - 15)
 					break;
-				txtread.chapter=1;
+				txtread.chapter=2;
 				GetComponent<SpriteRenderer>().sprite = notpush;
 				lagiloading = true;
 				yield return new WaitForSeconds(waittime);
@@ -265,7 +265,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 			case 17:
 				if(MainMenuButtonScript.maxStory < id - 15)
 					break;
-				txtread.chapter=2;
+				txtread.chapter=3;
 				GetComponent<SpriteRenderer>().sprite = notpush;
 				lagiloading = true;
 				yield return new WaitForSeconds(waittime);
@@ -278,7 +278,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 			case 18:
 				if(MainMenuButtonScript.maxStory < id - 15)
 					break;
-				txtread.chapter=3;
+				txtread.chapter=4;
 				GetComponent<SpriteRenderer>().sprite = notpush;
 				lagiloading = true;
 				yield return new WaitForSeconds(waittime);
@@ -291,7 +291,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 			case 19:
 				if(MainMenuButtonScript.maxStory < id - 15)
 					break;
-				txtread.chapter=4;
+				txtread.chapter=5;
 				GetComponent<SpriteRenderer>().sprite = notpush;
 				lagiloading = true;
 				yield return new WaitForSeconds(waittime);
@@ -304,7 +304,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 			case 20:
 				if(MainMenuButtonScript.maxStory < id - 15)
 					break;
-				txtread.chapter=5;
+				txtread.chapter=6;
 				GetComponent<SpriteRenderer>().sprite = notpush;
 				lagiloading = true;
 				yield return new WaitForSeconds(waittime);
@@ -317,7 +317,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 			case 21:
 				if(MainMenuButtonScript.maxStory < id - 15)
 					break;
-				txtread.chapter=6;
+				txtread.chapter=7;
 				GetComponent<SpriteRenderer>().sprite = notpush;
 				lagiloading = true;
 				yield return new WaitForSeconds(waittime);
@@ -330,7 +330,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 			case 22:
 				if(MainMenuButtonScript.maxStory < id - 15)
 					break;
-				txtread.chapter=7;
+				txtread.chapter=8;
 				GetComponent<SpriteRenderer>().sprite = notpush;
 				lagiloading = true;
 				yield return new WaitForSeconds(waittime);
