@@ -14,9 +14,13 @@ public class Player {
 		Engine.onLevel = level => output.WriteLine("level: " + level);
 	}
 
-	public void Run(TextReader input) {
+	public void Start() {
 		Engine.Reset();
 		Engine.Load("splash");
+	}
+
+	public void Run(TextReader input) {
+		Start();
 		string line;
 		while (!Engine.quit && (line = input.ReadLine()) != null) {
 			Do(line);
