@@ -349,7 +349,7 @@ public static class Levels {
 		list.AddComponent<BoxCollider2D>().size = new Vector2(3, 24);
 		list.AddComponent<Momonpediascroll>();
 		for (int i = 1; i <= 19; i++) {
-			MomonpediaClick entry = Button(unitNames[i - 1], 0, 10 - i, -0.5f, list).AddComponent<MomonpediaClick>();
+			MomonpediaClick entry = Button(unitNames[i - 1], 0, 5 - i, -0.5f, list).AddComponent<MomonpediaClick>();
 			entry.buttonID = 1;
 			entry.ID = i;
 		}
