@@ -154,6 +154,9 @@ public class Player {
 	void Show(Transform t, string indent) {
 		Vector3 p = t.position;
 		StringBuilder line = new StringBuilder(indent + t.gameObject.name + " (" + F(p.x) + ", " + F(p.y) + ", " + F(p.z) + ")");
+		if (t.localScale.x != 1 || t.localScale.y != 1) {
+			line.Append(" scale=" + F(t.localScale.x) + "," + F(t.localScale.y));
+		}
 		foreach (Component c in t.gameObject.GetComponents<Component>()) {
 			SpriteRenderer sr = c as SpriteRenderer;
 			TextMesh tm = c as TextMesh;
