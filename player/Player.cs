@@ -168,6 +168,9 @@ public class Player {
 			} else if (tm != null) {
 				line.Append(" text=\"" + tm.text.Replace("\n", "\\n") + "\"");
 			}
+			if (c is ParticleSystem && ((ParticleSystem)c).isPlaying) {
+				line.Append(" playing");
+			}
 			if (au != null && au.mute) {
 				line.Append(" muted");
 			}

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -175,9 +174,7 @@ public class BattleTests {
 
 	[Fact]
 	public void WinningChapterEightRaisesTheStoryAndTellsItsEnding() {
-		string prefs = Path.GetTempFileName();
-		File.WriteAllLines(prefs, new[] {"maxStory=7", "firstplay=0"});
-		Game game = new Game(prefs);
+		Game game = Game.Saved("maxStory=7", "firstplay=0");
 		game.ToMainMenu();
 		game.Do("click Story", "wait 0.1", "click Chapter 8", "wait 2.1", "click Next", "wait 2.1");
 		game.Do("click Unit1", "click Unit2", "click Unit5", "click Unit6", "click Start Button", "wait 2.1");

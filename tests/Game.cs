@@ -44,6 +44,13 @@ public class Game {
 		player.Start();
 	}
 
+	// A run that finds these lines in its PlayerPrefs file, as an earlier run would have saved them.
+	public static Game Saved(params string[] prefs) {
+		string path = Path.GetTempFileName();
+		File.WriteAllLines(path, prefs);
+		return new Game(path);
+	}
+
 	public void Do(params string[] lines) {
 		foreach (string line in lines) {
 			player.Do(line);

@@ -15,9 +15,7 @@ public class MenuTests {
 
 	[Fact]
 	public void TitleLoadsTheSavedGameAndKeepsTheMenuMusic() {
-		string prefs = Path.GetTempFileName();
-		File.WriteAllLines(prefs, new[] {"maxStory=3", "bgm=0", "sfx=1", "firstplay=0"});
-		Game game = new Game(prefs);
+		Game game = Game.Saved("maxStory=3", "bgm=0", "sfx=1", "firstplay=0");
 		game.Do("wait 1.3", "click Title", "wait 1");
 		Assert.Equal(3, MainMenuButtonScript.maxStory);
 		Assert.False(tutorialbutton.firstplay);

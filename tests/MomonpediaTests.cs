@@ -1,13 +1,10 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class MomonpediaTests {
 	[Fact]
 	public void EntriesShowTheirUnitAndTheChapterThatUnlocksIt() {
-		string prefs = Path.GetTempFileName();
-		File.WriteAllLines(prefs, new[] {"maxStory=2"});
-		Game game = new Game(prefs);
+		Game game = Game.Saved("maxStory=2");
 		game.ToMainMenu();
 		game.Do("click Momonpedia", "wait 2.1");
 		Assert.Equal("momonpedia", game.Level);

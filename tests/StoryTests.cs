@@ -29,9 +29,7 @@ public class StoryTests {
 
 	[Fact]
 	public void ChapterButtonsStayShutUntilTheChapterBeforeIsWon() {
-		string prefs = Path.GetTempFileName();
-		File.WriteAllLines(prefs, new[] {"maxStory=1", "firstplay=0"});
-		Game game = new Game(prefs);
+		Game game = Game.Saved("maxStory=1", "firstplay=0");
 		game.ToMainMenu();
 		game.Do("click Story", "wait 0.1", "click Chapter 3", "wait 2.1");
 		Assert.Equal("main menu", game.Level);

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -36,9 +35,7 @@ public class UnitSelectionTests {
 
 	[Fact]
 	public void LockedUnitsAreRefusedAndTheStoryFixesTheEnemySide() {
-		string prefs = Path.GetTempFileName();
-		File.WriteAllLines(prefs, new[] {"maxStory=1", "firstplay=0"});
-		Game game = new Game(prefs);
+		Game game = Game.Saved("maxStory=1", "firstplay=0");
 		game.ToMainMenu();
 		game.Do("click Versus", "wait 0.1", "click Versus Player", "wait 2.1");
 		Assert.Equal("padlock Wyvern", Game.Sprite("Unit4"));

@@ -51,10 +51,8 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public bool mute;
-		public int plays;
 
 		public void Play() {
-			plays++;
 		}
 	}
 
@@ -107,16 +105,11 @@ namespace UnityEngine {
 			Set(name, value);
 		}
 
-		public int GetInteger(string name) {
-			int value;
-			parameters.TryGetValue(name, out value);
-			return value;
-		}
-
 		void Set(string name, int value) {
-			bool changed = GetInteger(name) != value;
+			int old;
+			parameters.TryGetValue(name, out old);
 			parameters[name] = value;
-			if (!changed || !enabled || runtimeAnimatorController == null) {
+			if (old == value || !enabled || runtimeAnimatorController == null) {
 				return;
 			}
 			foreach (AnimationEvent e in runtimeAnimatorController.events) {

@@ -123,10 +123,6 @@ namespace UnityEngine {
 		public static int frameCount {
 			get { return Engine.frame; }
 		}
-
-		public static float time {
-			get { return (float)Engine.Now; }
-		}
 	}
 
 	public static class Screen {
