@@ -90,4 +90,25 @@ public class MenuTests {
 		Assert.Contains("firstplay=1", File.ReadAllText(game.prefs));
 		Assert.Equal(0, Engine.errors);
 	}
+
+	[Fact]
+	public void DecorationBlinksSwingsAndLetterboxes() {
+		Game game = new Game();
+		game.Do("wait 1.3", "wait 1");
+		float alpha = Game.Get<SpriteRenderer>("Tap To Start").color.a;
+		game.Do("wait 0.5");
+		Assert.True(Game.Get<SpriteRenderer>("Tap To Start").color.a > alpha);
+		game.Do("click Title", "wait 2.1", "wait 0.1");
+		Transform picture = GameObject.Find("Picture 0").transform;
+		Vector3 start = picture.position;
+		float swing = 0;
+		for (int frame = 0; frame < 150; frame++) {
+			game.Do("wait 0.02");
+			swing = System.Math.Max(swing, System.Math.Abs(picture.position.x - start.x));
+		}
+		Assert.InRange(swing, 0.05f, 0.3f);
+		Rect letterbox = Game.Get<Camera>("Main Camera").rect;
+		Assert.Equal((0f, 0f, 1f, 1f), (letterbox.x, letterbox.y, letterbox.width, letterbox.height));
+		Assert.Equal(0, Engine.errors);
+	}
 }
