@@ -340,10 +340,16 @@ namespace UnityEngine {
 			return boxes;
 		}
 
+		// Half the box's width and height: size × localScale / 2.
+		static Vector2 Half(BoxCollider2D box) {
+			Vector3 s = box.transform.localScale;
+			return new Vector2(Math.Abs(box.size.x * s.x) / 2, Math.Abs(box.size.y * s.y) / 2);
+		}
+
 		static bool Holds(BoxCollider2D box, Vector3 p) {
 			Vector3 c = box.transform.position;
-			Vector3 s = box.transform.localScale;
-			return Math.Abs(p.x - c.x) <= Math.Abs(box.size.x * s.x) / 2 && Math.Abs(p.y - c.y) <= Math.Abs(box.size.y * s.y) / 2;
+			Vector2 half = Half(box);
+			return Math.Abs(p.x - c.x) <= half.x && Math.Abs(p.y - c.y) <= half.y;
 		}
 
 		// Each fixed step, OnTriggerEnter2D goes to both objects when two boxes begin to overlap.
@@ -353,11 +359,11 @@ namespace UnityEngine {
 			float[] x = new float[n], y = new float[n], w = new float[n], h = new float[n];
 			for (int i = 0; i < n; i++) {
 				Vector3 c = boxes[i].transform.position;
-				Vector3 s = boxes[i].transform.localScale;
+				Vector2 half = Half(boxes[i]);
 				x[i] = c.x;
 				y[i] = c.y;
-				w[i] = Math.Abs(boxes[i].size.x * s.x) / 2;
-				h[i] = Math.Abs(boxes[i].size.y * s.y) / 2;
+				w[i] = half.x;
+				h[i] = half.y;
 			}
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>(ReferencePairs.Instance);
 			List<(Collider2D, Collider2D)> begun = new List<(Collider2D, Collider2D)>();
