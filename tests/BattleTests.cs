@@ -70,7 +70,14 @@ public class BattleTests {
 		UnitScript golem = Battles.March(9, 0, 0, 10), thunderbird = Battles.March(31, 1, 0, 10.6f);
 		UnitScript gnome = Battles.March(11, 0, 2, 14), enemyGolem = Battles.March(28, 1, 2, 14.6f);
 		UnitScript gnome2 = Battles.March(11, 0, 4, 18), faerie = Battles.March(27, 1, 4, 18.6f);
+		UnitScript kitsune = Battles.March(0, 0, 1, 22), assasino = Battles.March(25, 1, 1, 22.6f);
 		game.Do("wait 1.5");
+		Assert.Equal(7, kitsune.GetId());
+		Assert.Equal(0, assasino.GetHP());
+		UnitScript golem2 = Battles.March(28, 1, 1, 22.6f);
+		game.Do("wait 1.5");
+		Assert.Equal(0, kitsune.GetHP());
+		Assert.Equal(125, golem2.GetHP());
 		Assert.Equal(426, golem.GetHP());
 		Assert.Equal(0, thunderbird.GetHP());
 		Assert.Equal(0, gnome.GetHP());
