@@ -9,7 +9,7 @@ public class tapscript : MonoBehaviour {
 	// Use this for initialization
     void Awake()
     {
-        TelvizoLoad();
+        PlayerPrefsLoad();
     }
 	void Start () {
         lood = GameObject.Find("loading").GetComponent<SpriteRenderer>();
@@ -25,7 +25,7 @@ public class tapscript : MonoBehaviour {
         }
 	}
 
-    void  TelvizoLoad () //Memanggil/Mengetahui data yang tersimpan dalam playerp
+    void  PlayerPrefsLoad () //Memanggil/Mengetahui data yang tersimpan dalam playerp
     {
 		if(PlayerPrefs.HasKey("maxStory"))
 		{
