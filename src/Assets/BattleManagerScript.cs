@@ -819,13 +819,13 @@ public class BattleManagerScript : MonoBehaviour {
 		}
 		
 		for(i=0;i<row;i++){
-            bool gazewar;
+            bool isSpecial;
 			int extraJ = col-1;
 			while(extraJ>=0){
 				if(cek2[i,extraJ]>=3){
-                    gazewar=false;
+                    isSpecial=false;
                     if(cek2[i,extraJ]==5){
-                        gazewar=true;
+                        isSpecial=true;
 						for(int m=0; m<cek2[i,extraJ]; m++){
 							delete[i,extraJ-m] = 2;
 							unitArr[cur,i,extraJ-m]=100;
@@ -848,7 +848,7 @@ public class BattleManagerScript : MonoBehaviour {
 							//vertikal atas + atas ke bawah
 							if(i>1){
 								if(unitArr[cur,i-1,extraJ-3]==unitArr[cur,i,extraJ-3] && unitArr[cur,i-2,extraJ-3]==unitArr[cur,i,extraJ-3]){
-									gazewar=true;
+									isSpecial=true;
 									delete[i,extraJ-3] = 19;
 									unitArr[cur,i,extraJ-3]=19;
 									delete[i,extraJ-2] = 3;
@@ -862,7 +862,7 @@ public class BattleManagerScript : MonoBehaviour {
 								}
 								
 								if(unitArr[cur,i-1,extraJ-1]==unitArr[cur,i,extraJ-1] && unitArr[cur,i-2,extraJ-1]==unitArr[cur,i,extraJ-1]){
-									gazewar=true;
+									isSpecial=true;
 									delete[i,extraJ-1] = 19;
 									unitArr[cur,i,extraJ-1]=19;
 									delete[i,extraJ-2] = 3;
@@ -876,7 +876,7 @@ public class BattleManagerScript : MonoBehaviour {
 								}
 								
 								if(unitArr[cur,i-1,extraJ-2]==unitArr[cur,i,extraJ-2] && unitArr[cur,i-2,extraJ-2]==unitArr[cur,i,extraJ-2]){
-									gazewar=true;
+									isSpecial=true;
 									delete[i,extraJ-2] = 17;
 									unitArr[cur,i,extraJ-2]=17;
 									delete[i,extraJ-1] = 4;
@@ -892,7 +892,7 @@ public class BattleManagerScript : MonoBehaviour {
 							//vertikal bawah + atas bawah
 							if(i<row-2){
 								if(unitArr[cur,i+1,extraJ-3]==unitArr[cur,i,extraJ-3] && unitArr[cur,i+2,extraJ-3]==unitArr[cur,i,extraJ-3]){
-									gazewar=true;
+									isSpecial=true;
 									delete[i,extraJ-3] = 19;
 									unitArr[cur,i,extraJ-3]=19;
 									delete[i,extraJ-2] = 3;
@@ -906,7 +906,7 @@ public class BattleManagerScript : MonoBehaviour {
 								}
 								
 								if(unitArr[cur,i+1,extraJ-1]==unitArr[cur,i,extraJ-1] && unitArr[cur,i+2,extraJ-1]==unitArr[cur,i,extraJ-1]){
-									gazewar=true;
+									isSpecial=true;
 									delete[i,extraJ-1] = 19;
 									unitArr[cur,i,extraJ-1]=19;
 									delete[i,extraJ-2] = 3;
@@ -920,7 +920,7 @@ public class BattleManagerScript : MonoBehaviour {
 								}
 								
 								if(unitArr[cur,i+1,extraJ-2]==unitArr[cur,i,extraJ-2] && unitArr[cur,i+2,extraJ-2]==unitArr[cur,i,extraJ-2]){
-									gazewar=true;
+									isSpecial=true;
 									delete[i,extraJ-2] = 17;
 									unitArr[cur,i,extraJ-2]=17;
 									delete[i,extraJ-1] = 4;
@@ -936,7 +936,7 @@ public class BattleManagerScript : MonoBehaviour {
 							//vertikal atas bawah + bawah atas
 							if(i>0 && i<row-1){
 								if(unitArr[cur,i+1,extraJ-3]==unitArr[cur,i,extraJ-3] && unitArr[cur,i-1,extraJ-3]==unitArr[cur,i,extraJ-3]){
-									gazewar=true;
+									isSpecial=true;
 									delete[i,extraJ-3] = 17;
 									unitArr[cur,i,extraJ-3]=17;
 									delete[i,extraJ-2] = 4;
@@ -950,7 +950,7 @@ public class BattleManagerScript : MonoBehaviour {
 								}
 								
 								if(unitArr[cur,i+1,extraJ-1]==unitArr[cur,i,extraJ-1] && unitArr[cur,i-1,extraJ-1]==unitArr[cur,i,extraJ-1]){
-									gazewar=true;
+									isSpecial=true;
 									delete[i,extraJ-1] = 17;
 									unitArr[cur,i,extraJ-1]=17;
 									delete[i,extraJ-2] = 4;
@@ -965,7 +965,7 @@ public class BattleManagerScript : MonoBehaviour {
 							}
 							//L atas
 							if(i>0 && unitArr[cur,i-1,extraJ-1]==unitArr[cur,i,extraJ-2] && unitArr[cur,i-1,extraJ-3]==unitArr[cur,i,extraJ-2]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ-2] = 16;
 								unitArr[cur,i,extraJ-2]=16;
 								delete[i,extraJ-1] = 5;
@@ -979,7 +979,7 @@ public class BattleManagerScript : MonoBehaviour {
 							}
 							//L bawah
 							if(i<row-1 && unitArr[cur,i+1,extraJ-1]==unitArr[cur,i,extraJ-2] && unitArr[cur,i+1,extraJ-3]==unitArr[cur,i,extraJ-2]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ-2] = 16;
 								unitArr[cur,i,extraJ-2]=16;
 								delete[i,extraJ-1] = 5;
@@ -995,7 +995,7 @@ public class BattleManagerScript : MonoBehaviour {
 						//horizontal kiri + ke kiri
 						if(i>1){
 							if(unitArr[cur,i-1,extraJ]==unitArr[cur,i,extraJ] && unitArr[cur,i-2,extraJ]==unitArr[cur,i,extraJ]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ] = 19;
 								unitArr[cur,i,extraJ]=19;
 								delete[i,extraJ-1] = 3;
@@ -1009,7 +1009,7 @@ public class BattleManagerScript : MonoBehaviour {
 							}
 							
 							if(unitArr[cur,i-1,extraJ-2]==unitArr[cur,i,extraJ-2] && unitArr[cur,i-2,extraJ-2]==unitArr[cur,i,extraJ-2]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ-2] = 19;
 								unitArr[cur,i,extraJ-2]=19;
 								delete[i,extraJ-1] = 3;
@@ -1023,7 +1023,7 @@ public class BattleManagerScript : MonoBehaviour {
 							}
 							
 							if(unitArr[cur,i-1,extraJ-1]==unitArr[cur,i,extraJ-1] && unitArr[cur,i-2,extraJ-1]==unitArr[cur,i,extraJ-1]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ-1] = 17;
 								unitArr[cur,i,extraJ-1]=17;
 								delete[i,extraJ-2] = 4;
@@ -1039,7 +1039,7 @@ public class BattleManagerScript : MonoBehaviour {
 						//horizontal kanan + ke kanan
 						if(i<row-2){
 							if(unitArr[cur,i+1,extraJ]==unitArr[cur,i,extraJ] && unitArr[cur,i+2,extraJ]==unitArr[cur,i,extraJ]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ] = 19;
 								unitArr[cur,i,extraJ]=19;
 								delete[i,extraJ-1] = 3;
@@ -1053,7 +1053,7 @@ public class BattleManagerScript : MonoBehaviour {
 							}
 							
 							if(unitArr[cur,i+1,extraJ-2]==unitArr[cur,i,extraJ-2] && unitArr[cur,i+2,extraJ-2]==unitArr[cur,i,extraJ-2]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ-2] = 19;
 								unitArr[cur,i,extraJ-2]=19;
 								delete[i,extraJ-1] = 3;
@@ -1067,7 +1067,7 @@ public class BattleManagerScript : MonoBehaviour {
 							}
 							
 							if(unitArr[cur,i+1,extraJ-1]==unitArr[cur,i,extraJ-1] && unitArr[cur,i+2,extraJ-1]==unitArr[cur,i,extraJ-1]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ-1] = 17;
 								unitArr[cur,i,extraJ-1]=17;
 								delete[i,extraJ] = 4;
@@ -1083,7 +1083,7 @@ public class BattleManagerScript : MonoBehaviour {
 						//horizontal clapit
 						if(i>0 && i<row-1){
 							if(unitArr[cur,i+1,extraJ-2]==unitArr[cur,i,extraJ-2] && unitArr[cur,i-1,extraJ-2]==unitArr[cur,i,extraJ-2]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ-2] = 17;
 								unitArr[cur,i,extraJ-2]=17;
 								delete[i,extraJ] = 4;
@@ -1097,7 +1097,7 @@ public class BattleManagerScript : MonoBehaviour {
 							}
 							
 							if(unitArr[cur,i+1,extraJ]==unitArr[cur,i,extraJ] && unitArr[cur,i-1,extraJ]==unitArr[cur,i,extraJ]){
-								gazewar=true;
+								isSpecial=true;
 								delete[i,extraJ] = 17;
 								unitArr[cur,i,extraJ]=17;
 								delete[i,extraJ-1] = 4;
@@ -1112,7 +1112,7 @@ public class BattleManagerScript : MonoBehaviour {
 						}
 						//L kiri
 						if(i>0 && unitArr[cur,i-1,extraJ]==unitArr[cur,i,extraJ-1] && unitArr[cur,i-1,extraJ-2]==unitArr[cur,i,extraJ-1]){
-							gazewar=true;
+							isSpecial=true;
 							delete[i,extraJ-1] = 16;
 							unitArr[cur,i,extraJ-1]=16;
 							delete[i,extraJ] = 5;
@@ -1126,7 +1126,7 @@ public class BattleManagerScript : MonoBehaviour {
 						}
 						//L kanan
 						if(i<row-1 && unitArr[cur,i+1,extraJ]==unitArr[cur,i,extraJ-1] && unitArr[cur,i+1,extraJ-2]==unitArr[cur,i,extraJ-1]){
-							gazewar=true;
+							isSpecial=true;
 							delete[i,extraJ-1] = 16;
 							unitArr[cur,i,extraJ-1]=16;
 							delete[i,extraJ] = 5;
@@ -1138,7 +1138,7 @@ public class BattleManagerScript : MonoBehaviour {
 							delete[i+1,extraJ-2] = 5;
 							unitArr[cur,i+1,extraJ-2]=97;
 						}
-                        if(!gazewar){
+                        if(!isSpecial){
                             for(int m=0; m<cek2[i,extraJ]; m++){
                                 delete[i,extraJ-m] = 1;
                             }
@@ -1165,9 +1165,9 @@ public class BattleManagerScript : MonoBehaviour {
 			int extraJ = row-1;
 			while(extraJ>=0){
 				if(cek1[extraJ,i]>=3){
-                    bool gazewar=false;
+                    bool isSpecial=false;
                     if(cek1[extraJ,i]==5){
-                        gazewar=true;
+                        isSpecial=true;
 						for(int m=0; m<cek1[extraJ,i]; m++){
 							delete[extraJ-m,i] = 2;
 							unitArr[cur,extraJ-m,i]=18;
@@ -1187,7 +1187,7 @@ public class BattleManagerScript : MonoBehaviour {
 						if(cek1[extraJ,i]==4){
 							//L dalem
 							if(i>0 && unitArr[cur,extraJ-1,i-1]==unitArr[cur,extraJ-2,i] && unitArr[cur,extraJ-3,i-1]==unitArr[cur,extraJ-2,i]){
-								gazewar=true;
+								isSpecial=true;
 								delete[extraJ-2,i] = 16;
 								unitArr[cur,extraJ-2,i]=16;
 								delete[extraJ-1,i] = 5;
@@ -1201,7 +1201,7 @@ public class BattleManagerScript : MonoBehaviour {
 							}
 							
 							if(i<col-1 && unitArr[cur,extraJ-1,i+1]==unitArr[cur,extraJ-2,i] && unitArr[cur,extraJ-3,i+1]==unitArr[cur,extraJ-2,i]){
-								gazewar=true;
+								isSpecial=true;
 								delete[extraJ-2,i] = 16;
 								unitArr[cur,extraJ-2,i]=16;
 								delete[extraJ-1,i] = 5;
@@ -1216,7 +1216,7 @@ public class BattleManagerScript : MonoBehaviour {
 						}
 						//L diluar
 						if(i>0 && unitArr[cur,extraJ,i-1]==unitArr[cur,extraJ-1,i] && unitArr[cur,extraJ-2,i-1]==unitArr[cur,extraJ-1,i]){
-							gazewar=true;
+							isSpecial=true;
 							delete[extraJ-1,i] = 16;
 							unitArr[cur,extraJ-1,i]=16;
 							delete[extraJ,i] = 5;
@@ -1229,7 +1229,7 @@ public class BattleManagerScript : MonoBehaviour {
 							unitArr[cur,extraJ-2,i-1]=97;
 						}
 						if(i<col-1 && unitArr[cur,extraJ,i+1]==unitArr[cur,extraJ-1,i] && unitArr[cur,extraJ-2,i+1]==unitArr[cur,extraJ-1,i]){
-							gazewar=true;
+							isSpecial=true;
 							delete[extraJ-1,i] = 16;
 							unitArr[cur,extraJ-1,i]=16;
 							delete[extraJ,i] = 5;
@@ -1241,7 +1241,7 @@ public class BattleManagerScript : MonoBehaviour {
 							delete[extraJ-2,i+1] = 5;
 							unitArr[cur,extraJ-2,i+1]=97;
 						}
-	                    if(!gazewar){
+	                    if(!isSpecial){
 						    for(int m=0; m<cek1[extraJ,i]; m++){
 							    delete[extraJ-m,i] = 1;
 							}
