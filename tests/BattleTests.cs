@@ -44,7 +44,7 @@ public class BattleTests {
 			if (Bm.isTouch) {
 				game.Do("click Skip");
 			}
-			return Bm.gopublicover;
+			return Bm.gameover;
 		});
 		int lost = Bm.hpBuilding[0] == 0 ? 1 : 2;
 		Assert.Equal("0", Game.Get<TextMesh>("HPnum" + lost).text);
@@ -125,7 +125,7 @@ public class BattleTests {
 		Assert.Equal(875, Bm.hpBuilding[1]);
 		Assert.Equal("875", Game.Get<TextMesh>("HPnum2").text);
 		Assert.Equal(0.125f, GameObject.Find("HPBarEmpty2").transform.localScale.x, 3);
-		game.Until(() => Bm.gopublicover);
+		game.Until(() => Bm.gameover);
 		Assert.Equal(0, Bm.hpBuilding[1]);
 		game.Do("wait 3");
 		Assert.InRange(GameObject.Find("Menang").transform.position.y, -0.5f, 0.5f);

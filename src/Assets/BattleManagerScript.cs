@@ -48,7 +48,7 @@ public class BattleManagerScript : MonoBehaviour {
 	
 	private Transform[,,] unitObjectArr;
 	
-	public bool gopublicover;
+	public bool gameover;
 	
 	public static int[] nationID;
 	
@@ -261,7 +261,7 @@ public class BattleManagerScript : MonoBehaviour {
         hpnum[0].text= string.Empty + hpBuilding[0];
     		hpnum[1].text= string.Empty + hpBuilding[1];
 		
-		gopublicover = false;
+		gameover = false;
         
 		InvokeRepeating("BochiBochi", 0.02f, 0.02f);
 	}
@@ -460,10 +460,10 @@ public class BattleManagerScript : MonoBehaviour {
 						}
 					}
 				}
-				if(gopublicover){
+				if(gameover){
 					moveTime = 0;
 				}
-			} else if(moveTime<0 && !gopublicover && numUni[turn%2]>0){
+			} else if(moveTime<0 && !gameover && numUni[turn%2]>0){
 				//do saat moveTime<0
 				int i=0;
 				int cek = turn%2;
@@ -555,7 +555,7 @@ public class BattleManagerScript : MonoBehaviour {
 				soundawakescript.hidup = true;
 				Application.LoadLevel("story");
 			}
-			if(gopublicover){
+			if(gameover){
 				if(hpBuilding[0]<=0)
 					GameObject.Find("Smokekiri").GetComponent<Animator>().enabled = true;
 				else if(hpBuilding[1]<=0)

@@ -342,7 +342,7 @@ public class UnitScript : MonoBehaviour {
 				playerbar[1-player].SetHP(battle.hpBuilding[1-player]);
 				battle.UpdateHPnum(); //yang kebentur itu ini, baca aja codenya
 				if (battle.hpBuilding[1-player] == 0) { //kalo destroy building
-					battle.gopublicover = true;
+					battle.gameover = true;
 					CameraSwipeScript swipe = (GameObject.Find ("Background").GetComponent<CameraSwipeScript>());
 					swipe.state = 0; //state false, kamera freeze pas time over
 					battle.animTime = 0;

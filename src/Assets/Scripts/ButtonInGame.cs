@@ -43,17 +43,17 @@ public class ButtonInGame : MonoBehaviour {
 		switch (ButtonID)
 		{
 		case (0):
-			if(BM.isPause==false && BM.gopublicover == false){
+			if(BM.isPause==false && BM.gameover == false){
 				BM.SkipTurn();
 			}
 			break;
 		case (1):
-			if(BM.isPause==false && BM.gopublicover == false){
+			if(BM.isPause==false && BM.gameover == false){
 				BM.Pause();
 			}
 			break;
 		case (2):
-			if(BM.isPause == true && BM.gopublicover==false){
+			if(BM.isPause == true && BM.gameover==false){
 				BM.Pause();
 			}
 			break;
