@@ -731,32 +731,32 @@ public class BattleManagerScript : MonoBehaviour {
                                         
 										if(j>1 && player == unitArr[i,j-2,k] && player == unitArr[i,j-1,k]){
 											uhu = false;
-											banned |= 1<<((player-i*4)&31);
+											banned |= 1<<(player-i*4);
 										}
 										//vertikal 2 kebawah
 										if(j<row-2 && player == unitArr[i,j+2,k] && player == unitArr[i,j+1,k]){
 											uhu = false;
-											banned |= 1<<((player-i*4)&31);
+											banned |= 1<<(player-i*4);
 										}
 										//vertikal 2 atas 2 bawah
 										if(j>0 && j<row-1 && player == unitArr[i,j-1,k] && player == unitArr[i,j+1,k]){
 											uhu = false;
-											banned |= 1<<((player-i*4)&31);
+											banned |= 1<<(player-i*4);
 										}
 										//horizontal 2 ke kanan
 										if(k>1 && player == unitArr[i,j,k-2] && player == unitArr[i,j,k-1]){
 											uhu = false;
-											banned |= 1<<((player-i*4)&31);
+											banned |= 1<<(player-i*4);
 										}
 										//horizontal 2 ke kiri
 										if(k<col-2 && player == unitArr[i,j,k+2] && player == unitArr[i,j,k+1]){
 											uhu = false;
-											banned |= 1<<((player-i*4)&31);
+											banned |= 1<<(player-i*4);
 										}
 										//horizontal 2 kanan 2 kiri
 										if(k>0 && k<col-1 && player == unitArr[i,j,k-1] && player == unitArr[i,j,k+1]){
 											uhu = false;
-											banned |= 1<<((player-i*4)&31);
+											banned |= 1<<(player-i*4);
 										}
 									}
 								}
@@ -1298,8 +1298,8 @@ public class BattleManagerScript : MonoBehaviour {
                     us.SetIy(extra);
                     unitObjectArr[cur,i,extra].position = posToBe;
 					
-					((SpriteRenderer)unitObjectArr[cur,i,extra].GetComponentsInChildren<SpriteRenderer>()[1]).enabled = true;
-					((MeshRenderer)unitObjectArr[cur,i,extra].GetComponentsInChildren<MeshRenderer>()[0]).enabled = true;
+					unitObjectArr[cur,i,extra].GetComponentsInChildren<SpriteRenderer>()[1].enabled = true;
+					unitObjectArr[cur,i,extra].GetComponentsInChildren<MeshRenderer>()[0].enabled = true;
 					unitObjectArr[cur,i,extra].GetComponent<Animator>().enabled = true;
 
 					if(cur == 0){
@@ -1318,8 +1318,8 @@ public class BattleManagerScript : MonoBehaviour {
 				} else if(delete[i,extra] == 1){
 					bell_rung=true;
 					Destroy(unitObjectArr[cur,i,extra].GetComponent<TouchScript>());
-					((SpriteRenderer)unitObjectArr[cur,i,extra].GetComponentsInChildren<SpriteRenderer>()[1]).enabled = true;
-					((MeshRenderer)unitObjectArr[cur,i,extra].GetComponentsInChildren<MeshRenderer>()[0]).enabled = true;
+					unitObjectArr[cur,i,extra].GetComponentsInChildren<SpriteRenderer>()[1].enabled = true;
+					unitObjectArr[cur,i,extra].GetComponentsInChildren<MeshRenderer>()[0].enabled = true;
 					unitObjectArr[cur,i,extra].GetComponent<Animator>().enabled = true;
 					if(unitObjectArr[cur,i,extra].GetComponent<UnitScript>().GetId()==6){
 						unitObjectArr[cur,i,extra].GetComponent<UnitScript>().SetRegen(25);
@@ -1539,8 +1539,8 @@ public class BattleManagerScript : MonoBehaviour {
 	public void playskillanimation(int element){
 
 		if(skill[element-1] == 1){
-			for(int i=0; i<5; i++){
-					for(int j=0; j<5; j++){
+			for(int i=0; i<row; i++){
+					for(int j=0; j<col; j++){
 						if(unitObjectArr[turn%2,i,j].GetComponent<UnitScript>().GetElement()==element){
 							unitObjectArr[turn%2,i,j].GetComponentInChildren<ParticleSystem>().Play();
 						}
@@ -1558,8 +1558,8 @@ public class BattleManagerScript : MonoBehaviour {
 	
 	public void stopskillanimation(int element, int bochichi){
 		if(bochichi==0 && skill[element-1]==0 || bochichi>0 && skill[element-1]>0){
-			for(int i=0; i<5; i++){
-					for(int j=0; j<5; j++){
+			for(int i=0; i<row; i++){
+					for(int j=0; j<col; j++){
 						if(unitObjectArr[turn%2,i,j].GetComponent<UnitScript>().GetElement()==element){
 							unitObjectArr[turn%2,i,j].GetComponentInChildren<ParticleSystem>().Stop();
 						}
@@ -2199,7 +2199,7 @@ public class BattleManagerScript : MonoBehaviour {
 					if(thenextJ<whichts[1,i]){
 						whichts[1,i] = thenextJ;
 						othercur[cur2[i]]--;
-						cur2[i] = (int)unitPrefab[unitId[1,dummyArr[i,j]%4]].GetComponent<UnitScript>().GetElement()-1;
+						cur2[i] = unitPrefab[unitId[1,dummyArr[i,j]%4]].GetComponent<UnitScript>().GetElement()-1;
 						if(cur2[i] == 0){
 							if(thenextJ<min){
 								min = thenextJ;
@@ -2211,9 +2211,7 @@ public class BattleManagerScript : MonoBehaviour {
 			}
 		}
 		for(i=0; i<unitMove.Count;i++){
-			Transform nini = unitMove[i];
-			
-			UnitScript cs = nini.GetComponent<UnitScript>();
+			UnitScript cs = unitMove[i].GetComponent<UnitScript>();
 			if(cs.GetPlayer()==0){
 				if(unitMove[i].position.x>whichts[0,cs.GetIx()]){
 					whichts[0,cs.GetIx()] = unitMove[i].position.x;
@@ -2247,7 +2245,7 @@ public class BattleManagerScript : MonoBehaviour {
 				skill[buttonSkill[j].element]++;
 				playskillanimation(buttonSkill[j].element+1);
 				
-				((SpriteRenderer)buttonSkill[j].GetGambar()).material.color = Color.gray; 
+				buttonSkill[j].GetGambar().material.color = Color.gray; 
 				buttonSkill[j].touch = true;
 			}
 		}
