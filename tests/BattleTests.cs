@@ -166,6 +166,17 @@ public class BattleTests {
 		Assert.True(Marching(1));
 		Assert.NotEqual(before, Battles.Board(1));
 		Assert.Equal("Turn 3", Game.Get<TextMesh>("TurnText").text);
+		// Each lane's frontmost enemy is wind, thunder behind it: against wind the AI weighs its soil lines up and its fire lines down.
+		Game front = new Game();
+		front.Start();
+		front.Do("click Skip");
+		front.Until(() => Bm.GetTurn() == 1);
+		for (int lane = 0; lane < 5; lane++) {
+			Battles.March(6, 0, lane, 20);
+			Battles.March(12, 0, lane, 3);
+		}
+		front.Until(() => Marching(1));
+		Assert.All(Bm.GetUnitList().FindAll(t => t.GetComponent<UnitScript>().GetPlayer() == 1), t => Assert.Equal(3, t.GetComponent<UnitScript>().GetElement()));
 		Game versus = new Game();
 		versus.Start("Versus Player");
 		versus.Do("click Skip");
@@ -193,7 +204,7 @@ public class BattleTests {
 		reaper.transform.position = new Vector3(26.5f, 3, -1);
 		game.Do("click Skip");
 		game.Until(() => game.Level == "story");
-		Assert.True(MainMenuButtonScript.maxStory >= 8);
+		Assert.Equal(8, MainMenuButtonScript.maxStory);
 		game.Do("wait 0.1");
 		Assert.Equal("Ending (chapter 8 won)", Game.Get<TextMesh>("title").text);
 		game.Do("click Next");

@@ -556,6 +556,7 @@ public class BattleManagerScript : MonoBehaviour {
 				Application.LoadLevel("story");
 			}
 			if(gameover){
+				CancelInvoke("BochiBochi");
 				if(hpBuilding[0]<=0)
 					GameObject.Find("Smokekiri").GetComponent<Animator>().enabled = true;
 				else if(hpBuilding[1]<=0)
@@ -1687,7 +1688,7 @@ public class BattleManagerScript : MonoBehaviour {
 									}
 								} else if(aiLevel == 4){
 									if(ind.GetPlayer()!=cur){
-										if((int)ind.transform.position.x > front[ind.GetIx()]/1000){
+										if((int)ind.transform.position.x > front[ind.GetIx()]%1000){
 											front[ind.GetIx()] = ind.GetElement()*1000 + (int)ind.transform.position.x;
 										}
 									}
@@ -1701,7 +1702,7 @@ public class BattleManagerScript : MonoBehaviour {
 										po[ind.GetIx()]+=50;
 									} else {
 										if(ind.GetPlayer()!=cur){
-											if((int)ind.transform.position.x > front[ind.GetIx()]/1000){
+											if((int)ind.transform.position.x > front[ind.GetIx()]%1000){
 												front[ind.GetIx()] = ind.GetElement()*1000 + (int)ind.transform.position.x;
 											}
 										}
@@ -1918,7 +1919,7 @@ public class BattleManagerScript : MonoBehaviour {
 								}
 							} else if(aiLevel == 4){
 								if(aku.GetPlayer()!=cur){
-									if((int)aku.transform.position.x > front[aku.GetIx()]/1000){
+									if((int)aku.transform.position.x > front[aku.GetIx()]%1000){
 										front[aku.GetIx()] = aku.GetElement()*1000 + (int)aku.transform.position.x;
 									}
 								}
@@ -1932,7 +1933,7 @@ public class BattleManagerScript : MonoBehaviour {
 									po[aku.GetIx()]+=50;
 								} else {
 									if(aku.GetPlayer()!=cur){
-										if((int)aku.transform.position.x > front[aku.GetIx()]/1000){
+										if((int)aku.transform.position.x > front[aku.GetIx()]%1000){
 											front[aku.GetIx()] = aku.GetElement()*1000 + (int)aku.transform.position.x;
 										}
 									}

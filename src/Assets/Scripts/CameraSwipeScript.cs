@@ -40,7 +40,7 @@ public class CameraSwipeScript : MonoBehaviour {
 			}
 		}
 		if (isLerp) {
-			cameras.position = Vector3.Lerp(cameras.position,new Vector3(dest,cameras.position.y,cameras.position.z),10*Time.fixedDeltaTime);
+			cameras.position = Vector3.Lerp(cameras.position,new Vector3(dest,cameras.position.y,cameras.position.z),10*Time.deltaTime);
 		}
 	}
 	

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class PoolObject<T> : MonoBehaviour {
-	private List<T> lobj;
+	private List<T> lobj = new List<T>();
 	// Use this for initialization
 	void Start () {
 	

@@ -52,8 +52,8 @@ public class SwipeTut : MonoBehaviour {
 				isTouch = false;
 			}
 		}
-		geser.gameObject.transform.position = Vector3.Lerp (geser.transform.position, geser.destination, 8  * Time.fixedDeltaTime);
-		transform.position = Vector3.Lerp (transform.position, destination, 8 * Time.fixedDeltaTime);
+		geser.gameObject.transform.position = Vector3.Lerp (geser.transform.position, geser.destination, 8  * Time.deltaTime);
+		transform.position = Vector3.Lerp (transform.position, destination, 8 * Time.deltaTime);
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Application.LoadLevel("main menu");
 		}
